@@ -100,6 +100,16 @@ namespace WinPREP
     }
 
     /// <summary>
+    /// Coclass interface: names ApplicationClass, so that a caller's new Application() creates it.
+    /// </summary>
+    [CoClass(typeof(ApplicationClass))]
+    [Guid("8FA8F2F0-7652-11D1-83F4-00006E2438F1")]
+    [ComImport]
+    public interface Application : IProxyApplication
+    {
+    }
+
+    /// <summary>
     /// DispIds here start at 7 and are independent of those on other interfaces.
     /// </summary>
     [InterfaceType(ComInterfaceType.InterfaceIsIDispatch)]
@@ -123,6 +133,16 @@ namespace WinPREP
         [MethodImpl(MethodImplOptions.PreserveSig | MethodImplOptions.InternalCall)]
         [DispId(10)]
         void SaveAs([MarshalAs(UnmanagedType.Struct)] object FileName);
+    }
+
+    /// <summary>
+    /// Coclass interface: names DocumentClass, so that a caller's new Document() creates it.
+    /// </summary>
+    [CoClass(typeof(DocumentClass))]
+    [Guid("8FA8F2F3-7652-11D1-83F4-00006E2438F1")]
+    [ComImport]
+    public interface Document : IProxyDocument
+    {
     }
 
     [InterfaceType(ComInterfaceType.InterfaceIsIDispatch)]
@@ -157,6 +177,16 @@ namespace WinPREP
         object Item([Optional, MarshalAs(UnmanagedType.Struct)] object Index);
     }
 
+    /// <summary>
+    /// Coclass interface: names DocumentsClass, so that a caller's new Documents() creates it.
+    /// </summary>
+    [CoClass(typeof(DocumentsClass))]
+    [Guid("8FA8F2F2-7652-11D1-83F4-00006E2438F1")]
+    [ComImport]
+    public interface Documents : IProxyDocuments
+    {
+    }
+
     [InterfaceType(ComInterfaceType.InterfaceIsIDispatch)]
     [Guid("2B69EB5C-13BE-484A-B6F1-2B63AAB994AE")]
     [TypeLibType(TypeLibTypeFlags.FDispatchable)]
@@ -173,6 +203,16 @@ namespace WinPREP
         [DispId(8)]
         [MethodImpl(MethodImplOptions.PreserveSig | MethodImplOptions.InternalCall)]
         void RunMoveProcedureWithOffset([MarshalAs(UnmanagedType.Struct)] object GripperName, [MarshalAs(UnmanagedType.Struct)] object ProcedureName, [MarshalAs(UnmanagedType.Struct)] object WhichOperations, [MarshalAs(UnmanagedType.Struct)] object PlateId, [MarshalAs(UnmanagedType.Struct)] object OffsetX, [MarshalAs(UnmanagedType.Struct)] object OffsetY, [MarshalAs(UnmanagedType.Struct)] object OffsetZ);
+    }
+
+    /// <summary>
+    /// Coclass interface: names GripperClass, so that a caller's new Gripper() creates it.
+    /// </summary>
+    [CoClass(typeof(GripperClass))]
+    [Guid("2B69EB5C-13BE-484A-B6F1-2B63AAB994AE")]
+    [ComImport]
+    public interface Gripper : IProxyGripper
+    {
     }
 
     /// <summary>
@@ -229,9 +269,9 @@ namespace WinPREP
     }
 
     /// <summary>
-    /// ComImport class: only ErrorAction is declared here, the other members of ProxyApplication
-    /// and the event interface are supplied by the runtime from the COM type library, so adding
-    /// bodies or fields is not allowed.
+    /// ComImport class: ErrorAction and the five events of the event interface are declared here
+    /// without bodies; the runtime supplies them from the COM server, so adding bodies or fields
+    /// is not allowed.
     /// </summary>
     [ComImport]
     [ComSourceInterfaces("WinPREP._DProxyApplicationEvents\0\0")]
@@ -246,6 +286,21 @@ namespace WinPREP
         [DispId(2)]
         [MethodImpl(MethodImplOptions.PreserveSig | MethodImplOptions.InternalCall)]
         public virtual extern void ErrorAction(int Action);
+
+        [method: MethodImpl(MethodImplOptions.PreserveSig | MethodImplOptions.InternalCall)]
+        public virtual extern event _DProxyApplicationEvents_ExecutionCompleteEventHandler ExecutionComplete;
+
+        [method: MethodImpl(MethodImplOptions.PreserveSig | MethodImplOptions.InternalCall)]
+        public virtual extern event _DProxyApplicationEvents_ProcedureCompleteEventHandler ProcedureComplete;
+
+        [method: MethodImpl(MethodImplOptions.PreserveSig | MethodImplOptions.InternalCall)]
+        public virtual extern event _DProxyApplicationEvents_NotifyStatusEventHandler NotifyStatus;
+
+        [method: MethodImpl(MethodImplOptions.PreserveSig | MethodImplOptions.InternalCall)]
+        public virtual extern event _DProxyApplicationEvents_ExecuteMslRequestEventHandler ExecuteMslRequest;
+
+        [method: MethodImpl(MethodImplOptions.PreserveSig | MethodImplOptions.InternalCall)]
+        public virtual extern event _DProxyApplicationEvents_ReportTypedStatusEventHandler ReportTypedStatus;
     }
 
     public enum WinPrepInterfaceVersion
@@ -266,6 +321,16 @@ namespace WinPREP
         [DispId(2)]
         [MethodImpl(MethodImplOptions.PreserveSig | MethodImplOptions.InternalCall)]
         void ErrorAction(int Action);
+    }
+
+    /// <summary>
+    /// Coclass interface: names ProxyApplicationClass, so that a caller's new ProxyApplication() creates it.
+    /// </summary>
+    [CoClass(typeof(ProxyApplicationClass))]
+    [Guid("863791A7-4A19-4752-8B88-12B075D2D56F")]
+    [ComImport]
+    public interface ProxyApplication : _DProxyApplication, _DProxyApplicationEvents_Event
+    {
     }
 
     /// <summary>
@@ -300,6 +365,25 @@ namespace WinPREP
         [MethodImpl(MethodImplOptions.PreserveSig | MethodImplOptions.InternalCall)]
         [DispId(5)]
         void ReportTypedStatus(int StatusType, [MarshalAs(UnmanagedType.BStr)] string TypeSpecificStatusText);
+    }
+
+    /// <summary>
+    /// Managed view of the event source: the runtime creates the event provider named here when a
+    /// caller adds a handler, and the provider connects it to _DProxyApplicationEvents.
+    /// </summary>
+    [ComEventInterface(typeof(_DProxyApplicationEvents), typeof(_DProxyApplicationEvents_EventProvider))]
+    [ComVisible(false)]
+    public interface _DProxyApplicationEvents_Event
+    {
+        event _DProxyApplicationEvents_ExecutionCompleteEventHandler ExecutionComplete;
+
+        event _DProxyApplicationEvents_ProcedureCompleteEventHandler ProcedureComplete;
+
+        event _DProxyApplicationEvents_NotifyStatusEventHandler NotifyStatus;
+
+        event _DProxyApplicationEvents_ExecuteMslRequestEventHandler ExecuteMslRequest;
+
+        event _DProxyApplicationEvents_ReportTypedStatusEventHandler ReportTypedStatus;
     }
 
     /// <summary>

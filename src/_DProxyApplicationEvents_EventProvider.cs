@@ -395,5 +395,61 @@ namespace WinPREP
             this.Finalize();
             GC.SuppressFinalize(this);
         }
+
+        /// <summary>
+        /// Unadvises every sink's cookie and releases the connection point, under the same lock as
+        /// the adds and removes; a later add looks the connection point up again.
+        /// </summary>
+        public void Finalize()
+        {
+            Monitor.Enter(this);
+            try
+            {
+                if (this.m_ConnectionPoint != null)
+                {
+                    foreach (_DProxyApplicationEvents_SinkHelper helper in this.m_aEventSinkHelpers)
+                    {
+                        this.m_ConnectionPoint.Unadvise(helper.m_dwCookie);
+                    }
+                    Marshal.ReleaseComObject(this.m_ConnectionPoint);
+                    this.m_ConnectionPoint = null;
+                    this.m_aEventSinkHelpers = null;
+                }
+            }
+            finally
+            {
+                Monitor.Exit(this);
+            }
+        }
+
+        event _DProxyApplicationEvents_ExecutionCompleteEventHandler _DProxyApplicationEvents_Event.ExecutionComplete
+        {
+            add { this.add_ExecutionComplete(value); }
+            remove { this.remove_ExecutionComplete(value); }
+        }
+
+        event _DProxyApplicationEvents_ProcedureCompleteEventHandler _DProxyApplicationEvents_Event.ProcedureComplete
+        {
+            add { this.add_ProcedureComplete(value); }
+            remove { this.remove_ProcedureComplete(value); }
+        }
+
+        event _DProxyApplicationEvents_NotifyStatusEventHandler _DProxyApplicationEvents_Event.NotifyStatus
+        {
+            add { this.add_NotifyStatus(value); }
+            remove { this.remove_NotifyStatus(value); }
+        }
+
+        event _DProxyApplicationEvents_ExecuteMslRequestEventHandler _DProxyApplicationEvents_Event.ExecuteMslRequest
+        {
+            add { this.add_ExecuteMslRequest(value); }
+            remove { this.remove_ExecuteMslRequest(value); }
+        }
+
+        event _DProxyApplicationEvents_ReportTypedStatusEventHandler _DProxyApplicationEvents_Event.ReportTypedStatus
+        {
+            add { this.add_ReportTypedStatus(value); }
+            remove { this.remove_ReportTypedStatus(value); }
+        }
     }
 }
