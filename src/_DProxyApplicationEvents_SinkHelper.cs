@@ -26,27 +26,27 @@ namespace WinPREP
         /// Callbacks for which no delegate was set do nothing, because every other event arriving
         /// on this sink has a null delegate.
         /// </summary>
-        public void ExecutionComplete(int a)
+        public void ExecutionComplete(int Status)
         {
             if (this.m_ExecutionCompleteDelegate != null)
             {
-                this.m_ExecutionCompleteDelegate(a);
+                this.m_ExecutionCompleteDelegate(Status);
             }
         }
 
-        public void ProcedureComplete(int a)
+        public void ProcedureComplete(int Status)
         {
             if (this.m_ProcedureCompleteDelegate != null)
             {
-                this.m_ProcedureCompleteDelegate(a);
+                this.m_ProcedureCompleteDelegate(Status);
             }
         }
 
-        public void NotifyStatus(int a, string b)
+        public void NotifyStatus(int StatusCode, string StatusText)
         {
             if (this.m_NotifyStatusDelegate != null)
             {
-                this.m_NotifyStatusDelegate(a, b);
+                this.m_NotifyStatusDelegate(StatusCode, StatusText);
             }
         }
 
@@ -58,11 +58,11 @@ namespace WinPREP
             }
         }
 
-        public void ReportTypedStatus(int a, string b)
+        public void ReportTypedStatus(int StatusType, string TypeSpecificStatusText)
         {
             if (this.m_ReportTypedStatusDelegate != null)
             {
-                this.m_ReportTypedStatusDelegate(a, b);
+                this.m_ReportTypedStatusDelegate(StatusType, TypeSpecificStatusText);
             }
         }
 
