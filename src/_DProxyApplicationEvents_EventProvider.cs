@@ -10,7 +10,7 @@ namespace WinPREP
     {
         private IConnectionPointContainer m_ConnectionPointContainer;
         private ArrayList m_aEventSinkHelpers;
-        private System.Runtime.InteropServices.ComTypes.IConnectionPoint m_ConnectionPoint;
+        private IConnectionPoint m_ConnectionPoint;
 
         /// <summary>
         /// Runs lazily on the first add, and again after the last sink is removed, since that
@@ -18,12 +18,10 @@ namespace WinPREP
         /// </summary>
         private void Init()
         {
-            System.Runtime.InteropServices.ComTypes.IConnectionPoint ppCP = null;
             // Interface identifier of the outgoing event interface; FindConnectionPoint fails if
             // it does not match the server's event interface.
             Guid guid = new Guid(new byte[] { 0x56, 0x5b, 0xac, 220, 0x20, 0x17, 0x71, 0x43, 0xae, 0x6f, 0x41, 0x31, 0x68, 0x6b, 0xe0, 0xa2 });
-            this.m_ConnectionPointContainer.FindConnectionPoint(ref guid, out ppCP);
-            this.m_ConnectionPoint = (System.Runtime.InteropServices.ComTypes.IConnectionPoint) ppCP;
+            this.m_ConnectionPointContainer.FindConnectionPoint(ref guid, out this.m_ConnectionPoint);
             this.m_aEventSinkHelpers = new ArrayList();
         }
 
@@ -34,7 +32,6 @@ namespace WinPREP
             Monitor.Enter(this);
             try
             {
-                int num2;
                 if (this.m_ConnectionPoint == null)
                 {
                     // A null connection point means no sinks are live, either because none were
@@ -44,8 +41,7 @@ namespace WinPREP
                 _DProxyApplicationEvents_SinkHelper helper = new _DProxyApplicationEvents_SinkHelper();
                 // Advise runs before the delegate is set; if it throws, nothing is added to the
                 // list and no handler is kept.
-                this.m_ConnectionPoint.Advise(helper, out num2);
-                helper.m_dwCookie = num2;
+                this.m_ConnectionPoint.Advise(helper, out helper.m_dwCookie);
                 helper.m_ExecutionCompleteDelegate = handler;
                 this.m_aEventSinkHelpers.Add(helper);
             }
@@ -118,14 +114,12 @@ namespace WinPREP
             Monitor.Enter(this);
             try
             {
-                int num2;
                 if (this.m_ConnectionPoint == null)
                 {
                     this.Init();
                 }
                 _DProxyApplicationEvents_SinkHelper helper = new _DProxyApplicationEvents_SinkHelper();
-                this.m_ConnectionPoint.Advise(helper, out num2);
-                helper.m_dwCookie = num2;
+                this.m_ConnectionPoint.Advise(helper, out helper.m_dwCookie);
                 helper.m_ProcedureCompleteDelegate = handler;
                 this.m_aEventSinkHelpers.Add(helper);
             }
@@ -184,14 +178,12 @@ namespace WinPREP
             Monitor.Enter(this);
             try
             {
-                int num2;
                 if (this.m_ConnectionPoint == null)
                 {
                     this.Init();
                 }
                 _DProxyApplicationEvents_SinkHelper helper = new _DProxyApplicationEvents_SinkHelper();
-                this.m_ConnectionPoint.Advise(helper, out num2);
-                helper.m_dwCookie = num2;
+                this.m_ConnectionPoint.Advise(helper, out helper.m_dwCookie);
                 helper.m_NotifyStatusDelegate = handler;
                 this.m_aEventSinkHelpers.Add(helper);
             }
@@ -251,14 +243,12 @@ namespace WinPREP
             Monitor.Enter(this);
             try
             {
-                int num2;
                 if (this.m_ConnectionPoint == null)
                 {
                     this.Init();
                 }
                 _DProxyApplicationEvents_SinkHelper helper = new _DProxyApplicationEvents_SinkHelper();
-                this.m_ConnectionPoint.Advise(helper, out num2);
-                helper.m_dwCookie = num2;
+                this.m_ConnectionPoint.Advise(helper, out helper.m_dwCookie);
                 helper.m_ExecuteMslRequestDelegate = handler;
                 this.m_aEventSinkHelpers.Add(helper);
             }
@@ -318,14 +308,12 @@ namespace WinPREP
             Monitor.Enter(this);
             try
             {
-                int num2;
                 if (this.m_ConnectionPoint == null)
                 {
                     this.Init();
                 }
                 _DProxyApplicationEvents_SinkHelper helper = new _DProxyApplicationEvents_SinkHelper();
-                this.m_ConnectionPoint.Advise(helper, out num2);
-                helper.m_dwCookie = num2;
+                this.m_ConnectionPoint.Advise(helper, out helper.m_dwCookie);
                 helper.m_ReportTypedStatusDelegate = handler;
                 this.m_aEventSinkHelpers.Add(helper);
             }
